@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class ExitButton : Button {
+
+	void Awake(){
+		touched = false;
+	}
+	
+	public override void Press() {
+		// touched blocks re-entry while the press is being handled.
+		if (touched) {
+			return;
+		}
+		touched = true;
+		GameController.Instance.Audio ().playSoundOneShot (sound);
+		GameController.Instance.Level ().LoadLevel ("menu");
+		touched = false;
+	}
+}
