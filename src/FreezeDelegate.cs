@@ -1,0 +1,4 @@
+/// <summary>
+/// Handler of EventsController.FreezeEvent.
+/// </summary>
+public delegate void FreezeDelegate();

@@ -1,0 +1,4 @@
+/// <summary>
+/// Handler of EventsController.StopParallaxEvent.
+/// </summary>
+public delegate void StopParallaxDelegate();
