@@ -5,7 +5,7 @@ public class AnimationController : MonoBehaviour {
 
 	private float lastTime;
 	void Awake(){
-		lastTime = 0;
+		lastTime = Time.realtimeSinceStartup;
 	}
 
 	// Update is called once per frame
