@@ -156,7 +156,7 @@ public static class Program {
 	static void Scene(AudioClip music, bool game) {
 		Camera camera = Obj("Camera", 0, 0, null, "MainCamera").AddComponent<Camera>();
 		ParallaxSpawner spawner = Obj("Spawner", 9, 0, null, "Spawner").AddComponent<ParallaxSpawner>();
-		spawner.interval = 2;
+		spawner.interval = 3;
 		spawner.enabled = game;
 		GameObject reference = Obj("ReferencePosition", 0, 0, null, "ReferencePosition");
 		ReferencePositions positions = reference.AddComponent<ReferencePositions>();

@@ -62,8 +62,8 @@ public class JobTests : StartedGame {
 	[Fact]
 	public void TheScoreClimbsAndPatternsCrossTheScreen() {
 		Assert.Contains("Score=\"00000\"", Run("tap Play", "wait 60"));
-		string ran = Run("wait 150");
-		Assert.InRange(Logic.GetScore(), 5, 6);
+		string ran = Run("wait 180");
+		Assert.InRange(Logic.GetScore(), 6, 7);
 		Assert.Contains("Score=\"" + Logic.GetScore().ToString("00000") + "\"", ran);
 		Assert.InRange(GameObject.Find("Easy(Clone)").transform.position.x, 0, 8);
 	}
@@ -84,14 +84,14 @@ public class JobTests : StartedGame {
 
 	[Fact]
 	public void AnItemTouchedIsTaken() {
-		Assert.Contains("Audio: Take", Run("tap Play", "wait 300"));
+		Assert.Contains("Audio: Take", Run("tap Play", "wait 360"));
 		Assert.Equal(1, Logic.GetStats()[2]);
 		Assert.DoesNotContain(Object.FindObjectsOfType<Item>(), item => item.transform.position.x < 0.5f);
 	}
 
 	[Fact]
 	public void APooledCloudRainsOnThePlayer() {
-		string rained = Run("tap Play", "wait 300");
+		string rained = Run("tap Play", "wait 360");
 		Assert.Contains("Audio: Thunder", rained);
 		Assert.Contains("Audio: Rain", rained);
 		Assert.InRange(ObjectPool.Count(CloudPool.Instance.cloudPrefab), 0, 2);
@@ -112,7 +112,7 @@ public class JobTests : StartedGame {
 	[Fact]
 	public void DeathShowsAndReportsANewRecord() {
 		Run("tap Login");
-		string died = Run("tap Play", "wait 290");
+		string died = Run("tap Play", "wait 350");
 		Assert.False(Logic.isAlive());
 		Transform background = GameObject.Find("Background").transform;
 		float x = background.position.x;
@@ -130,7 +130,7 @@ public class JobTests : StartedGame {
 
 	[Fact]
 	public void RetryStartsTheRunAgain() {
-		Run("tap Play", "wait 360");
+		Run("tap Play", "wait 420");
 		string again = Run("tap Retry", "wait 80");
 		Assert.Contains("level=game timeScale=1 Score=\"0000", again);
 		Assert.True(Logic.isAlive());
