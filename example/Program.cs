@@ -48,8 +48,8 @@ public static class Program {
 			return go;
 		});
 		// alts: (position, altitude), 1-based; position 1 is the rain's, altitude 1 the ground.
-		Pattern("Patterns/Easy/Easy", new[] { coin, rainElement }, new[] { new Vector2(2, 1), new Vector2(1, 3) });
-		Pattern("Patterns/Medium/Medium", new[] { coin, multiplier, rainElement }, new[] { new Vector2(2, 1), new Vector2(3, 2), new Vector2(1, 3) });
+		Pattern("Patterns/Easy/Easy", new[] { coin, multiplier, rainElement }, new[] { new Vector2(2, 1), new Vector2(3, 2), new Vector2(1, 3) });
+		Pattern("Patterns/Medium/Medium", new[] { coin, coin, multiplier, rainElement }, new[] { new Vector2(2, 1), new Vector2(3, 1), new Vector2(3, 2), new Vector2(1, 3) });
 		Pattern("Patterns/Hard/Hard", new[] { multiplier, coin, multiplier, rainElement }, new[] { new Vector2(2, 2), new Vector2(3, 1), new Vector2(3, 2), new Vector2(1, 3) });
 		Engine.AddScene("menu", Menu);
 		Engine.AddScene("game", Game);

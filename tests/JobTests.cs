@@ -86,7 +86,7 @@ public class JobTests : StartedGame {
 	public void AnItemTouchedIsTaken() {
 		Assert.Contains("Audio: Take", Run("tap Play", "wait 360"));
 		Assert.Equal(1, Logic.GetStats()[2]);
-		Assert.DoesNotContain(Object.FindObjectsOfType<Item>(), item => item.transform.position.x < 0.5f);
+		Assert.DoesNotContain(Object.FindObjectsOfType<Item>(), item => item.collectible && item.transform.position.x < 0.5f);
 	}
 
 	[Fact]
