@@ -222,16 +222,21 @@ public static class Program {
 		return go;
 	}
 
+	// The parts that the pause and end screens slide: exit markers, a clear background and a line a side.
+	static void Overlay(GameObject root, out Transform exitRight, out Transform exitLeft, out SpriteRenderer background, out Transform[] linesRight, out Transform[] linesLeft) {
+		exitRight = Obj("ExitRight", 12, 0, root.transform).transform;
+		exitLeft = Obj("ExitLeft", -12, 0, root.transform).transform;
+		background = Obj("Background", 0, 0, root.transform).AddComponent<SpriteRenderer>();
+		background.color = new Color(0, 0, 0, 0);
+		linesRight = new[] { Obj("LineRight", 0, 1, root.transform).transform };
+		linesLeft = new[] { Obj("LineLeft", 0, -1, root.transform).transform };
+	}
+
 	static GameObject PauseScreen() {
 		GameObject root = Obj("PauseScreen");
 		PauseGUI gui = root.AddComponent<PauseGUI>();
 		gui.smooth = 0.14f;
-		gui.exitRight = Obj("ExitRight", 12, 0, root.transform).transform;
-		gui.exitLeft = Obj("ExitLeft", -12, 0, root.transform).transform;
-		gui.background = Obj("Background", 0, 0, root.transform).AddComponent<SpriteRenderer>();
-		gui.background.color = new Color(0, 0, 0, 0);
-		gui.linesRight = new[] { Obj("LineRight", 0, 1, root.transform).transform };
-		gui.linesLeft = new[] { Obj("LineLeft", 0, -1, root.transform).transform };
+		Overlay(root, out gui.exitRight, out gui.exitLeft, out gui.background, out gui.linesRight, out gui.linesLeft);
 		Text("Title", "PAUSA", 0, 2, root.transform);
 		Button<ContinueButton>("Continue", 0, 0, root.transform);
 		Button<ExitButton>("Exit", 0, -1.5f, root.transform);
@@ -245,12 +250,7 @@ public static class Program {
 		GameObject root = Obj("EndScreen");
 		EndGUI gui = root.AddComponent<EndGUI>();
 		gui.smooth = 0.14f;
-		gui.exitRight = Obj("ExitRight", 12, 0, root.transform).transform;
-		gui.exitLeft = Obj("ExitLeft", -12, 0, root.transform).transform;
-		gui.background = Obj("Background", 0, 0, root.transform).AddComponent<SpriteRenderer>();
-		gui.background.color = new Color(0, 0, 0, 0);
-		gui.linesRight = new[] { Obj("LineRight", 0, 1, root.transform).transform };
-		gui.linesLeft = new[] { Obj("LineLeft", 0, -1, root.transform).transform };
+		Overlay(root, out gui.exitRight, out gui.exitLeft, out gui.background, out gui.linesRight, out gui.linesLeft);
 		gui.frase = Text("Phrase", "", 0, 3, root.transform);
 		gui.score = Text("EndScore", "", 0, 2, root.transform);
 		gui.record = Text("Best", "", 0, 1, root.transform);
