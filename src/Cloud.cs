@@ -25,6 +25,7 @@ public class Cloud : MonoBehaviour {
 		volume = maxVolume;
 		audio.volume = volume;
 		initTime = Time.time;
+		timeToDestroy = 6.0f;
 		rain.enableEmission = false;
 		
 		float size = 1.5f;

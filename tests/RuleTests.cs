@@ -91,6 +91,16 @@ public class RuleTests : StartedGame {
 		Assert.Equal(2, ObjectPool.Count(CloudPool.Instance.cloudPrefab));
 		Run("wait 61");
 		Assert.Equal(3, ObjectPool.Count(CloudPool.Instance.cloudPrefab));
+		// A reused cloud lives its 6 s again, however long its last life was.
+		Cloud cloud = CloudPool.Instance.cloudPrefab.Spawn();
+		cloud.UpdateCloud();
+		cloud.Recycle();
+		Assert.Same(cloud, CloudPool.Instance.cloudPrefab.Spawn());
+		Run("wait 300");
+		cloud.StartRain();
+		Run("wait 70");
+		Assert.False(cloud.rain.enableEmission);
+		cloud.Recycle();
 		Run("tap Play", "wait 60");
 		Assert.Equal(3, ObjectPool.Count(CloudPool.Instance.cloudPrefab));
 	}
