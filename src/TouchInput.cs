@@ -18,6 +18,7 @@ public class TouchInput : MonoBehaviour {
 
 	static float horizontalAxis = 0;
     static bool jump = false;
+    static int jumpFinger;
     public static bool jumpDown = false;
     public static bool jumpUp = false;
     Collider2D hit;
@@ -58,8 +59,15 @@ public class TouchInput : MonoBehaviour {
 		{
 			touch = Input.GetTouch(i);
 			
-			// Touches are hit-tested against colliders in the given layer; a touch that hits
-			// nothing is ignored.
+			// The finger that pressed the jump releases it wherever it lifts or is cancelled.
+			if (jump && touch.fingerId == jumpFinger && (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled))
+			{
+				jump = false;
+				jumpUp = true;
+			}
+
+			// Touches are hit-tested against colliders in the given layer; past the release above, a
+			// touch that hits nothing is ignored.
 			if ((hit = Physics2D.OverlapPoint(GUICamera.ScreenToWorldPoint(touch.position), layer)))
 			{
                 if (hit.tag == ("Button") && touch.phase == TouchPhase.Began)
@@ -82,6 +90,7 @@ public class TouchInput : MonoBehaviour {
 					{
 						jump = true;
                         jumpDown = true;
+                        jumpFinger = touch.fingerId;
 					}
 
 					if(touch.phase == TouchPhase.Ended)

@@ -80,6 +80,13 @@ public class JobTests : StartedGame {
 		Run("wait 110");
 		Assert.Equal(-3, GameObject.FindGameObjectWithTag("Player").transform.position.y);
 		Assert.True(Logic.isAlive());
+		// A jump touch that slides off the area, or is cancelled, still lets go.
+		Vector2 jump = Camera.main.WorldToScreenPoint(GameObject.Find("Jump").transform.position);
+		foreach (Touch end in new[] { new Touch { position = new Vector2(640, 700), phase = TouchPhase.Ended }, new Touch { position = jump, phase = TouchPhase.Canceled } }) {
+			Engine.Step(new[] { new Touch { position = jump, phase = TouchPhase.Began } });
+			Engine.Step(new[] { end });
+			Assert.False(TouchInput.isJump());
+		}
 	}
 
 	[Fact]
