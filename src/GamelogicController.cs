@@ -53,7 +53,7 @@ public class GamelogicController{
 		// Needs an object tagged "Spawner" in the scene when the controller is first created.
 		_spawner = GameObject.FindGameObjectWithTag ("Spawner").GetComponent<ParallaxSpawner> ();
 		if (_spawner) {
-			_spawner.level5 = EasyPatterns;
+			_spawner.patterns = EasyPatterns;
 		}
 	}
 	
@@ -99,12 +99,12 @@ public class GamelogicController{
 			// are reached together.
 			if(!atMedium && score >= mediumScore){
 				atMedium = true;
-				_spawner.level5 = MediumPatterns;
+				_spawner.patterns = MediumPatterns;
 			}
 			
 			if(!atHard && score >= hardScore){
 				atHard = true;
-				_spawner.level5 = HardPatterns;
+				_spawner.patterns = HardPatterns;
 			}
 		}
 	}
@@ -127,7 +127,7 @@ public class GamelogicController{
 		mediumScore = Mathf.Clamp(highscore/4,200,1000);
 		hardScore = Mathf.Clamp(highscore, 600, highscore);
 		_spawner = GameObject.FindGameObjectWithTag ("Spawner").GetComponent<ParallaxSpawner> ();
-		_spawner.level5 = EasyPatterns;
+		_spawner.patterns = EasyPatterns;
 		atMedium = false;
 		atHard = false;
 		distance = 0;

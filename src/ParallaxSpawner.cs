@@ -7,7 +7,7 @@ using UnityEngine;
 public class ParallaxSpawner : MonoBehaviour {
 
 	// Set by GamelogicController as the score passes its thresholds.
-	public GameObject[] level5;
+	public GameObject[] patterns;
 
 	public float interval;
 
@@ -20,7 +20,7 @@ public class ParallaxSpawner : MonoBehaviour {
 	void Update () {
 		if (ParallaxScript.running && Time.time >= nextSpawn) {
 			nextSpawn = Time.time + interval;
-			Instantiate(level5[Random.Range(0, level5.Length)], transform.position, Quaternion.identity);
+			Instantiate(patterns[Random.Range(0, patterns.Length)], transform.position, Quaternion.identity);
 		}
 	}
 }

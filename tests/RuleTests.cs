@@ -11,17 +11,17 @@ public class RuleTests : StartedGame {
 		Run("tap Play", "wait 60");
 		// Reset after the load, with no best yet: medium from 200, hard from 600.
 		ParallaxSpawner spawner = GameObject.FindGameObjectWithTag("Spawner").GetComponent<ParallaxSpawner>();
-		Assert.Equal("Easy", spawner.level5[0].name);
+		Assert.Equal("Easy", spawner.patterns[0].name);
 		for (int i = 0; i < 40; i++) {
 			Logic.GetCollectible();
 		}
 		Run("wait 1");
-		Assert.Equal("Medium", spawner.level5[0].name);
+		Assert.Equal("Medium", spawner.patterns[0].name);
 		for (int i = 0; i < 80; i++) {
 			Logic.GetCollectible();
 		}
 		Run("wait 1");
-		Assert.Equal("Hard", spawner.level5[0].name);
+		Assert.Equal("Hard", spawner.patterns[0].name);
 	}
 
 	[Fact]
