@@ -4,18 +4,18 @@ public class Automovement : MonoBehaviour {
 
 	private float vel;
 	public float speed;
-	private static float aspectRatio = 0;
+	private static float speedUnit = 0;
 	
 	void Awake() {
-		if(aspectRatio == 0) {
+		if(speedUnit == 0) {
 			Vector2 min = (Vector2) Camera.main.ViewportToWorldPoint(Vector3.zero);
 			Vector2 max = (Vector2) Camera.main.ViewportToWorldPoint(Vector3.one);
 			
 			// Speed is measured in fifteenths of the visible width per second. Speed 15 crosses
 			// the screen in one second. The width is cached once for all instances.
-			aspectRatio = (max.x-min.x)/15;
+			speedUnit = (max.x-min.x)/15;
 		}
-		vel = aspectRatio * speed;
+		vel = speedUnit * speed;
 	}
 	
 	// Update is called once per frame
