@@ -75,15 +75,15 @@ public class GameController : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// Music drops to 5% at once; the end screen appears after i seconds so the death sound can
+	/// Music drops to 5% at once; the end screen appears after delay seconds so the death sound can
 	/// play first.
 	/// </summary>
-	public void Death(float i, bool record){
+	public void Death(float delay, bool record){
 		_audio.musicVolume (0.05f);
 		if(record)
-			Invoke ("RecordScreen", i);
+			Invoke ("RecordScreen", delay);
 		else
-			Invoke ("DeadScreen", i);
+			Invoke ("DeadScreen", delay);
 	}
 	
 	void RecordScreen(){
@@ -104,8 +104,8 @@ public class GameController : MonoBehaviour {
 		Instantiate(Resources.Load<GameObject>("Prefabs/EndScreen"),Vector3.zero,Quaternion.identity);
 	}
 	
-	public void ResetLevelIn(float i){
-		Invoke ("ResetLevel", i);
+	public void ResetLevelIn(float delay){
+		Invoke ("ResetLevel", delay);
 	}
 	
 	void ResetLevel(){
