@@ -8,8 +8,8 @@ public class Automovement : MonoBehaviour {
 	
 	void Awake() {
 		if(speedUnit == 0) {
-			Vector2 min = (Vector2) Camera.main.ViewportToWorldPoint(Vector3.zero);
-			Vector2 max = (Vector2) Camera.main.ViewportToWorldPoint(Vector3.one);
+			Vector2 min = Camera.main.ViewportToWorldPoint(Vector3.zero);
+			Vector2 max = Camera.main.ViewportToWorldPoint(Vector3.one);
 			
 			// Speed is measured in fifteenths of the visible width per second. Speed 15 crosses
 			// the screen in one second. The width is cached once for all instances.

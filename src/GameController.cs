@@ -70,7 +70,7 @@ public class GameController : MonoBehaviour {
 	
 	//Instantiate Function
 	public Object Inst(GameObject obj, Vector3 pos, Quaternion rot){
-		return (Object) Instantiate(obj, pos, rot);
+		return Instantiate(obj, pos, rot);
 	}
 	
 	
@@ -87,7 +87,7 @@ public class GameController : MonoBehaviour {
 	}
 	
 	void RecordScreen(){
-		EndGUI endgui = ((GameObject) Instantiate(Resources.Load<GameObject>("Prefabs/EndScreen"),Vector3.zero, Quaternion.identity)).GetComponent<EndGUI>() as EndGUI;
+		EndGUI endgui = ((GameObject) Instantiate(Resources.Load<GameObject>("Prefabs/EndScreen"),Vector3.zero, Quaternion.identity)).GetComponent<EndGUI>();
 		endgui.Record();
 	}
 	void DeadScreen(){

@@ -62,7 +62,7 @@ public class GamelogicController{
 		if(!pause && alive){
 			pause = true;
 			pauseScreen = ((GameObject) GameController.Instance.Inst(Resources.Load<GameObject>("Prefabs/PauseScreen"), Vector3.zero, 
-			                                                         Quaternion.identity)).GetComponent<PauseGUI>() as PauseGUI;
+			                                                         Quaternion.identity)).GetComponent<PauseGUI>();
 			pauseScreen.Enter();
 		}
 	}

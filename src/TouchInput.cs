@@ -70,11 +70,11 @@ public class TouchInput : MonoBehaviour {
 			// touch that hits nothing is ignored.
 			if ((hit = Physics2D.OverlapPoint(GUICamera.ScreenToWorldPoint(touch.position), layer)))
 			{
-                if (hit.tag == ("Button") && touch.phase == TouchPhase.Began)
+                if (hit.tag == "Button" && touch.phase == TouchPhase.Began)
 				{
                     hit.gameObject.GetComponent<Button>().Press();
 				}
-				else if (hit.tag == ("Arrow"))
+				else if (hit.tag == "Arrow")
 				{
 					// Only the first arrow touched in a frame sets the axis.
 					if(!modDir)
